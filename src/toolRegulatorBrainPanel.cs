@@ -41,12 +41,12 @@ public class toolRegulatorBrainPanel : Singleton<toolRegulatorBrainPanel> {
 		}
 
 	}
-	public void takeback(GameObject x)
+	public void takeback(GameObject tweenTarget)
 	{
-		if (x.GetComponent<TweenPosition>())
+		if (tweenTarget.GetComponent<TweenPosition>())
 		{
-			x.GetComponent<TweenPosition> ().enabled = true;
-			x.GetComponent<TweenPosition> ().PlayReverse ();
+			tweenTarget.GetComponent<TweenPosition> ().enabled = true;
+			tweenTarget.GetComponent<TweenPosition> ().PlayReverse ();
 		}
 	}
 

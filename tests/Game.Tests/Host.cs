@@ -1,0 +1,48 @@
+// The tests' part of the host: what a scene would hold, built in code, and a clean engine per test.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+public abstract class HostTest : IDisposable
+{
+    protected HostTest()
+    {
+        Engine.Reset();
+        Engine.Output = TextWriter.Null;
+        Exit.stopAtLoading = true;
+        Exit.stopExitPopUp = false;
+        Pause.pauseClicked = true;
+        selectionManager.gameplayNumber = 0;
+        AdsController._adsController = null;
+    }
+
+    public void Dispose() { Engine.Reset(); Engine.Output = Console.Out; }
+
+    /// <summary>A new object, under a parent when one is given.</summary>
+    public static GameObject Make(string name, GameObject parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent.transform);
+        go.SetActive(active);
+        return go;
+    }
+
+    /// <summary>Adds a component and sets its fields, as the editor would.</summary>
+    public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        return c;
+    }
+
+    /// <summary>The objects that live on from the splash scene: AdsController and SoundControlPanel with its sources.</summary>
+    public static SoundControlPanel MakeServices()
+    {
+        Add<AdsController>(Make("AdsController"));
+        SoundControlPanel sound = Add<SoundControlPanel>(Make("SoundControlPanel"));
+        foreach (FieldInfo f in typeof(SoundControlPanel).GetFields())
+            if (f.FieldType == typeof(AudioSource)) f.SetValue(sound, Add<AudioSource>(Make(f.Name, sound.gameObject)));
+        return sound;
+    }
+}
