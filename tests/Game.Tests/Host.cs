@@ -1,7 +1,6 @@
 // The tests' part of the host: what a scene would hold, built in code, and a clean engine per test.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 public abstract class HostTest : IDisposable
@@ -37,12 +36,5 @@ public abstract class HostTest : IDisposable
     }
 
     /// <summary>The objects that live on from the splash scene: AdsController and SoundControlPanel with its sources.</summary>
-    public static SoundControlPanel MakeServices()
-    {
-        Add<AdsController>(Make("AdsController"));
-        SoundControlPanel sound = Add<SoundControlPanel>(Make("SoundControlPanel"));
-        foreach (FieldInfo f in typeof(SoundControlPanel).GetFields())
-            if (f.FieldType == typeof(AudioSource)) f.SetValue(sound, Add<AudioSource>(Make(f.Name, sound.gameObject)));
-        return sound;
-    }
+    public static SoundControlPanel MakeServices() { return Scenes.BuildServices(); }
 }

@@ -5,9 +5,8 @@ public class SplashTests : HostTest
 {
     static void StartSplash()
     {
-        Engine.SceneNames = new[] { "Splash", "MainMenu", "SelectionScreen" };
-        MakeServices();
-        Add<SplashManager>(Make("SplashManager"));
+        Engine.SceneNames = Scenes.BuildOrder;
+        Scenes.BuildSplash();
     }
 
     [Fact]
