@@ -19,13 +19,14 @@ public class bandagecollisionSkinSurgery : MonoBehaviour
 	private int bandageNumber;
 	private Image bandageImage;
 	/// <summary>
-	/// Static count of finished bandages across all instances. Reaching 5 ends the step.
+	/// Static count of finished bandages across all instances, reset in Start. Reaching 5 ends the step.
 	/// </summary>
 	private static int count;
 
 	// Use this for initialization
 	void Start ()
 	{
+		count = 0;
 		boolsList = GetComponent<bandageDragSkinSurgery> ().ListOfBools;
 	}
 

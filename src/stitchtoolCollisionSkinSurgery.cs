@@ -14,13 +14,13 @@ public class stitchtoolCollisionSkinSurgery : MonoBehaviour
 	public Vector3 collisionPosition;
 	GameObject stitchTool;
 	/// <summary>
-	/// Static, so it is shared by every stitch point and keeps its value across scene loads.
+	/// Static, so it is shared by every stitch point; each point's Start resets it.
 	/// </summary>
 	static int stitchCount;
 	// Use this for initialization
 	void Start ()
 	{
-	
+		stitchCount = 0;
 	}
 	
 	// Update is called once per frame
