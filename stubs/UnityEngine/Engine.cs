@@ -131,7 +131,7 @@ namespace UnityEngine
             catch (Exception e) { Report(e); }
         }
 
-        static void SendToObject(GameObject go, string message, object argument = null)
+        internal static void SendToObject(GameObject go, string message, object argument = null)
         {
             foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour mb && !mb.destroyed) Send(mb, message, argument);
         }

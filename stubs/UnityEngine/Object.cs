@@ -154,6 +154,9 @@ namespace UnityEngine
             Engine.ActiveChanged(this, was);
         }
 
+        /// <summary>Calls the named method on every script of this active object, as NGUI delivers a tap's OnClick.</summary>
+        public void SendMessage(string methodName) { if (activeInHierarchy) Engine.SendToObject(this, methodName); }
+
         public T GetComponent<T>()
         {
             foreach (Component c in components) if (c is T t && !c.destroyed) return t;
