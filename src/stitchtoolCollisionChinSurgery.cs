@@ -13,14 +13,14 @@ public class stitchtoolCollisionChinSurgery : MonoBehaviour
     private GameObject stitchTool;			//碰撞到的对象
     /// <summary>
     /// Static, so every stitch point shares one count and the fourth stitch on any of them ends
-    /// this step.
+    /// this step. Start resets it, so a level played again starts from zero.
     /// </summary>
     static int stitchCount = 0;			//碰撞次数
 
 
     void Start()
     {
-
+        stitchCount = 0;
     }
 
     // Update is called once per frame
