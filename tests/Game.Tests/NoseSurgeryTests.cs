@@ -11,7 +11,8 @@ using Xunit;
 public class NoseSurgeryTests : SurgeryTest
 {
     const int Level = 4;
-    GameObject panel, face, chest, ampule, nose, cut, left, right, markerSpot, scalpelSpot, blood, openerSpot, dish, boneSpot, plateSpot, piodineSpot, stitchParent;
+    GameObject panel, face, chest, ampule, nose, cut, left, right, markerSpot, scalpelSpot, blood, openerSpot, dish, boneSpot;
+    GameObject plateSpot, piodineSpot, stitchParent;
     GameObject[] zones, slots, points;
     oxygenMaskDragNoseSurgery oxygen;
     stethoscopeDrag stethoscope;
@@ -32,7 +33,10 @@ public class NoseSurgeryTests : SurgeryTest
 
     public NoseSurgeryTests() : base(Level) { Build(); }
 
-    /// <summary>A tool at rest in its tray: an Image with its trigger collider off, its hints, its drag script resting where it stands, with a hidden drag image when the script has one.</summary>
+    /// <summary>
+    /// A tool at rest in its tray: an Image with its trigger collider off, its hints, and its drag
+    /// script resting where it stands, with a hidden drag image when the script has one.
+    /// </summary>
     static T Tool<T>(string name, GameObject tray, float x, float y, string tag, bool active, params GameObject[] hints) where T : Component
     {
         GameObject go = Box(name, tray, x, y, tag: tag, colliderOn: false, active: active);
@@ -54,20 +58,31 @@ public class NoseSurgeryTests : SurgeryTest
     }
 
     static Image Im(GameObject go) { return go.GetComponent<Image>(); }
-    static GameObject At(string name, GameObject parent, float x, float y) { GameObject go = Make(name, parent); go.transform.position = new Vector3(x, y, 0); return go; }
-    static Image[] Frames(string name, GameObject parent) { return new[] { Img(name + "1", parent, enabled: false), Img(name + "2", parent, enabled: false) }; }
+    static Image[] Frames(string name, GameObject parent) { return new[] { Img(name + "1", parent), Img(name + "2", parent) }; }
+
+    static GameObject At(string name, GameObject parent, float x, float y)
+    {
+        GameObject go = Make(name, parent);
+        go.transform.position = new Vector3(x, y, 0);
+        return go;
+    }
 
     void Build()
     {
         Add<scrollManager>(Make("Scroll", Canvas), s => s.scrolling = Add<ScrollRect>(s.gameObject));
-        Add<EyeBlink>(Make("Eyes", Canvas), e => { e.eyeHalfClose = Img("HalfClosed", e.gameObject, enabled: false); e.eyeFullClose = Img("Closed", e.gameObject, enabled: false); });
+        Add<EyeBlink>(Make("Eyes", Canvas), e =>
+        {
+            e.eyeHalfClose = Img("HalfClosed", e.gameObject, enabled: false);
+            e.eyeFullClose = Img("Closed", e.gameObject, enabled: false);
+        });
 
         // The surgery panel, hidden until the injection fades it in; its tools wait in panelTray.
         panel = Make("NoseSurgeryPanel", Canvas, active: false);
         Add<EyeBlinkPanel>(panel, e => e.panelEye = Img("PanelEye", panel, enabled: false));
         GameObject ptray = At("PanelTray", panel, 0, -500);
         Slide(ptray);
-        GameObject[] h = "bandage left right marker scalpel blood opener red white plate piodine".Split(' ').Select(n => Hint(n + " hint")).ToArray();
+        GameObject[] h = "bandage left right marker scalpel blood opener red white plate piodine".Split(' ')
+            .Select(n => Hint(n + " hint")).ToArray();
         Image scalpelCut = Img("ScalpelCut", panel, enabled: false);
         GameObject noseCut = Img("NoseCut", panel, active: false).gameObject;
         RectTransform woundSize = Add<RectTransform>(Make("NoseWound", panel));
@@ -80,7 +95,10 @@ public class NoseSurgeryTests : SurgeryTest
         GameObject Half(string side, float x, GameObject hint)
         {
             GameObject half = Box(side, bandage, x, 250, tag: side, active: false);
-            Add<scissorCollisionNoseSurgery>(half, c => { c.hint = hint; c.scissorChild = blades.gameObject; c.scissorHoldingBandageSprite = new Sprite(); });
+            Add<scissorCollisionNoseSurgery>(half, c =>
+            {
+                c.hint = hint; c.scissorChild = blades.gameObject; c.scissorHoldingBandageSprite = new Sprite();
+            });
             return half;
         }
         left = Half("bandageLeft", -700, h[1]);
@@ -118,11 +136,17 @@ public class NoseSurgeryTests : SurgeryTest
         // The drill comes after the screws; the cotton and the stitches refer to it, so it is made first.
         GameObject[] drillHints = Enumerable.Range(0, 5).Select(i => Hint("drill hint " + i)).ToArray();
         drill = Tool<drillDragNoseSurgery>("Drill", ptray, 200, -500, null, false, drillHints);
-        Add<TweenScale>(drill.gameObject, t => { t.to = new Vector3(1.1f, 1.1f, 1); t.style = UITweener.Style.PingPong; t.duration = 0.1f; t.enabled = false; });
+        Add<TweenScale>(drill.gameObject, t =>
+        {
+            t.to = new Vector3(1.1f, 1.1f, 1); t.style = UITweener.Style.PingPong; t.duration = 0.1f; t.enabled = false;
+        });
         cotton = Tool<cottonDragNoseSurgery>("Cotton", ptray, -200, -500, "cotton", false, h[5]);
         cotton.secondImage = Img("CottonBlood", cotton.gameObject, -200, -500);
         cotton.secondImage.color = new Color(1, 0, 0, 0);
-        blood = Spot<cottonCollisionNoseSurgery>("Blood", panel, -200, 100, c => { c.cottonBlood = cotton.secondImage.gameObject; c.cottonbloodhint = h[5]; c.drill = drill.gameObject; });
+        blood = Spot<cottonCollisionNoseSurgery>("Blood", panel, -200, 100, c =>
+        {
+            c.cottonBlood = cotton.secondImage.gameObject; c.cottonbloodhint = h[5]; c.drill = drill.gameObject;
+        });
 
         // The opener spreads the wound; four bloody bones go to the dish, four white bones into the nose.
         opener = Tool<openerDrag>("Opener", ptray, 0, -500, "opener", false, h[6]);
@@ -139,9 +163,11 @@ public class NoseSurgeryTests : SurgeryTest
             c.leftTong = leftTong; c.rightTong = rightTong; c.bottomBlood = bottomBlood; c.bloodyboneHolder = dish; c.hint = h[6];
             c.bandageParent = bandage; c.cutImage = Im(noseCut); c.noseWound = woundSize;
         });
-        redBones = Enumerable.Range(0, 4).Select(i => Tool<bloodyBoneDragNoseSurgery>("RedBone" + i, mask, -60 + 40 * i, 200, "boneRed", true, h[7])).ToArray();
+        redBones = Enumerable.Range(0, 4)
+            .Select(i => Tool<bloodyBoneDragNoseSurgery>("RedBone" + i, mask, -60 + 40 * i, 200, "boneRed", true, h[7])).ToArray();
         foreach (var bone in redBones) { bone.maskParent = mask; bone.outerParent = panel; }
-        whiteBones = Enumerable.Range(0, 4).Select(i => Tool<whiteboneDragNoseSurgery>("WhiteBone" + i, whiteHolder, 340 + 40 * i, -300, "whiteBone", true, h[8])).ToArray();
+        whiteBones = Enumerable.Range(0, 4)
+            .Select(i => Tool<whiteboneDragNoseSurgery>("WhiteBone" + i, whiteHolder, 340 + 40 * i, -300, "whiteBone", true, h[8])).ToArray();
         for (int i = 0; i < 4; i++) whiteBones[i].bonePosition = new Vector3(-60 + 40 * i, 0, 0);
         boneSpot = Spot<whiteboneCollisionNoseSurgery>("NoseBones", panel, 0, 150, c => { c.boneWhiteTray = whiteHolder; c.whiteBoneHint = h[8]; });
 
@@ -158,7 +184,8 @@ public class NoseSurgeryTests : SurgeryTest
             c.childScrew = Img("Screwed" + i, c.gameObject, -200 + 100 * i, 300, enabled: false).gameObject;
             Add<TweenRotation>(c.childScrew, t => { t.to = new Vector3(0, 0, 360); t.enabled = false; });
         }, "screwFit")).ToArray();
-        foreach (GameObject slot in slots) slot.GetComponent<screwCollisionNoseSurgery>().screwColliders = slots.Select(s => s.GetComponent<BoxCollider2D>()).ToArray();
+        BoxCollider2D[] slotColliders = slots.Select(s => s.GetComponent<BoxCollider2D>()).ToArray();
+        foreach (GameObject slot in slots) slot.GetComponent<screwCollisionNoseSurgery>().screwColliders = slotColliders;
         Add<drillCollisionNoseSurgery>(drill.gameObject, c =>
         {
             c.originalParent = ptray; c.openerTool = opener.gameObject; c.leftTong = leftTong; c.rightTong = rightTong;
@@ -199,7 +226,8 @@ public class NoseSurgeryTests : SurgeryTest
         regulator = Add<toolRegulatorBrainPanel>(Make("PanelRegulator", panel), r =>
         {
             r.panelTray = ptray;
-            r.arrayOfTools = new Component[] { scissor, marker, scalpel, cotton, opener, noseplate, drill, stitch, piodine }.Select(t => t.gameObject).ToArray();
+            r.arrayOfTools = new Component[] { scissor, marker, scalpel, cotton, opener, noseplate, drill, stitch, piodine }
+                .Select(t => t.gameObject).ToArray();
         });
 
         // The pre-op: oxygen mask, stethoscope and syringe come one by one from the tray.
@@ -212,12 +240,19 @@ public class NoseSurgeryTests : SurgeryTest
         syringe = Tool<injectionDrag>("Syringe", tray, 100, -500, "injectionTool", false, p[2]);
         syringe.GetComponent<HintController>().hints2 = new[] { p[3] };
         syringe.injectionDragRotation = new Vector3(0, 0, 45);
-        Add<ToolRegulator>(Make("ToolRegulator", pre), r => { r.Tray = tray; r.trayTools = new[] { oxygen.gameObject, stethoscope.gameObject, syringe.gameObject }; });
+        Add<ToolRegulator>(Make("ToolRegulator", pre), r =>
+        {
+            r.Tray = tray; r.trayTools = new[] { oxygen.gameObject, stethoscope.gameObject, syringe.gameObject };
+        });
         face = Spot<oxygenMaskCollideNoseSurgery>("Face", pre, -300, 0, c =>
         {
-            c.isScrollingSingletonPresentInScene = true; c.Hint = Im(p[0]); c.originalParent = tray; c.oxygenGas = Add<ParticleSystem>(Make("Gas", pre));
+            c.isScrollingSingletonPresentInScene = true; c.Hint = Im(p[0]); c.originalParent = tray;
+            c.oxygenGas = Add<ParticleSystem>(Make("Gas", pre));
         });
-        ampule = Spot<injectionCollision>("Ampule", pre, 300, -300, c => { c.originalParent = tray; c.Hint = Im(p[2]); c.injectionFillImages = Frames("Filling", pre); });
+        ampule = Spot<injectionCollision>("Ampule", pre, 300, -300, c =>
+        {
+            c.originalParent = tray; c.Hint = Im(p[2]); c.injectionFillImages = Frames("Filling", pre);
+        });
         Slide(ampule);
         chest = Spot<stethoscopeCollisionNoseSurgery>("Chest", pre, -100, 0, c =>
         {
@@ -264,6 +299,7 @@ public class NoseSurgeryTests : SurgeryTest
         Assert.True(panel.activeSelf);
         Assert.True(UnityEngine.Object.FindObjectOfType<EyeBlink>().eyeFullClose.enabled);
 
+        // The scissor cuts the old bandage, then carries each half to the tray.
         DragOnto(scissor, cut);
         Engine.Run(6.5f);
         foreach (GameObject half in new[] { left, zones[0], right, zones[1] })
@@ -273,6 +309,7 @@ public class NoseSurgeryTests : SurgeryTest
         }
         Engine.Run(2.8f);
 
+        // The marker and then the scalpel are drawn down the nose; the cut starts the bleeding.
         DragOnto(marker, markerSpot);
         var line = markerSpot.GetComponent<markerCollisionNoseSurgery>();
         Stroke(line, "markerDrag", () => line.canDrag);
@@ -286,7 +323,7 @@ public class NoseSurgeryTests : SurgeryTest
         cotton.beginDrag();
         for (int i = 0; i < 40 && blood.GetComponent<BoxCollider2D>().enabled; i++)
         {
-            Input.mousePosition = new Vector3(-200, 100 + 80 * (i % 2), 0);
+            Input.mousePosition = new Vector3(blood.transform.position.x, blood.transform.position.y + 80 * (i % 2), 0);
             cotton.Drag();
             Engine.Step();
         }
@@ -294,6 +331,7 @@ public class NoseSurgeryTests : SurgeryTest
         Engine.Run(3.8f);
         Assert.Equal(0f, Im(blood).color.a);
 
+        // The opener spreads the wound: bloody bones out, white bones in, the plate, five screws, the drill.
         DragOnto(opener, openerSpot);
         Engine.Run(3.5f);
         foreach (var bone in redBones) DragOnto(bone, dish);
@@ -316,6 +354,7 @@ public class NoseSurgeryTests : SurgeryTest
         Engine.Run(4.4f);
         Assert.False(opener.gameObject.activeSelf);
 
+        // Eight stitches, then the piodine, which ends the level.
         foreach (GameObject point in points)
         {
             DragOnto(stitch, point);
@@ -326,7 +365,38 @@ public class NoseSurgeryTests : SurgeryTest
         Engine.Run(13f);
 
         Assert.False(panel.activeSelf);
-        Assert.Empty(Engine.Errors);
         AssertLevelEnded(Level);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void StitchesCountOnlyInTheirOrderAndOnceTheToolIsReady()
+    {
+        // The panel opens on its stitch step. The tool taken while it still pulses, or put on a
+        // point out of turn, makes no stitch.
+        regulator.arrayOfTools = new[] { stitch.gameObject, piodine.gameObject };
+        panel.SetActive(true);
+        Engine.Run(1f);
+        DragOnto(stitch, points[0]);
+        Engine.Run(1.7f);
+        Assert.False(Im(stitchParent).enabled);
+        DragOnto(stitch, points[1]);
+        Engine.Run(1.7f);
+        Assert.False(Im(stitchParent).enabled);
+        DragOnto(stitch, points[0]);
+        Engine.Run(1.7f);
+        DragOnto(stitch, points[2]);
+        Engine.Run(1.7f);
+        Assert.Same(stitchParent.GetComponent<stitchcollisionDataNoseSurgery>().stitchSprites[0], Im(stitchParent).sprite);
+        Assert.False(piodine.gameObject.activeSelf);
+
+        for (int i = 1; i < 8; i++)
+        {
+            DragOnto(stitch, points[i]);
+            Engine.Run(1.7f);
+        }
+        Engine.Run(2.1f);
+        Assert.True(piodine.gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
     }
 }
