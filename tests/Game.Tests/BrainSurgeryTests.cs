@@ -20,11 +20,6 @@ public class BrainSurgeryTests : SurgeryTest
 
     public BrainSurgeryTests() : base(Level) { }
 
-    static void RunUntil(Func<bool> done, float limit = 20)
-    {
-        for (float t = 0; !done(); t += 0.02f) { Assert.True(t < limit, "the game never got there"); Engine.Step(); }
-    }
-
     static Image Im(GameObject go) { return go.GetComponent<Image>(); }
 
     static Image Under(GameObject parent, string name, bool enabled = false)
@@ -38,13 +33,6 @@ public class BrainSurgeryTests : SurgeryTest
         Image image = Img(name, null, enabled: false);
         image.sprite = new Sprite();
         return image;
-    }
-
-    static GameObject At(string name, GameObject parent, float x, float y)
-    {
-        GameObject go = Make(name, parent);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
     }
 
     static GameObject Hinted(GameObject go, GameObject[] hints, GameObject[] hints2 = null)

@@ -63,26 +63,17 @@ public class ChinSurgeryTests : SurgeryTest
 
     void AssertEnded()
     {
-        Until(() => FindPopup().PopUp.gameObject.activeSelf);
+        RunUntil(() => FindPopup().PopUp.gameObject.activeSelf);
         Engine.Run(1.5f);
         AssertLevelEnded(Level);
         Assert.Empty(Engine.Errors);
-    }
-
-    static void Until(Func<bool> done, float seconds = 30)
-    {
-        for (float t = 0; !done(); t += 0.02f)
-        {
-            Assert.True(t < seconds, "the game waits for something the player cannot do");
-            Engine.Step();
-        }
     }
 
     /// <summary>The player drags a tool once it is shown and takes touches, and the panel's pulse is over.</summary>
     void Use(Component drag, Component target)
     {
         Image image = drag.GetComponent<Image>();
-        Until(() => drag.gameObject.activeInHierarchy && image.raycastTarget && (!panel.activeInHierarchy || reg.tweenScaleComplete));
+        RunUntil(() => drag.gameObject.activeInHierarchy && image.raycastTarget && (!panel.activeInHierarchy || reg.tweenScaleComplete));
         DragOnto(drag, target.gameObject);
     }
 
@@ -220,7 +211,7 @@ public class ChinSurgeryTests : SurgeryTest
         moves.Add(() =>
         {
             Use(scalpel, wound);
-            Until(() => wound.ptrEnable);
+            RunUntil(() => wound.ptrEnable);
             while (wound.ptrEnable) Tap(wound, "scalpelDrag");
         });
 
@@ -267,7 +258,7 @@ public class ChinSurgeryTests : SurgeryTest
         Move(cutter, bonecut);
         moves.Add(() =>
         {
-            Until(() => bone.canMove && dish.GetComponent<TweenPosition>().factor >= 1);
+            RunUntil(() => bone.canMove && dish.GetComponent<TweenPosition>().factor >= 1);
             Use(bone, dish);
         });
 
@@ -325,7 +316,7 @@ public class ChinSurgeryTests : SurgeryTest
         foreach (Component slot in slots)
             moves.Add(() =>
             {
-                Until(() => screwHolder.GetComponent<TweenPosition>().factor >= 1);
+                RunUntil(() => screwHolder.GetComponent<TweenPosition>().factor >= 1);
                 Use(screw, slot);
             });
         foreach (Component slot in slots) Move(drill, slot);

@@ -19,13 +19,6 @@ public class FingerSurgeryTests : SurgeryTest
     public FingerSurgeryTests() : base(Level) { Build(); }
 
     /// <summary>An object at a world position.</summary>
-    static GameObject At(string name, GameObject parent, float x, float y)
-    {
-        GameObject go = Make(name, parent);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
-
     /// <summary>A hidden Image at the parent's origin (a drag image, a sprite holder).</summary>
     static Image Child(string name, GameObject parent, bool active = true)
     {

@@ -60,13 +60,6 @@ public class NoseSurgeryTests : SurgeryTest
     static Image Im(GameObject go) { return go.GetComponent<Image>(); }
     static Image[] Frames(string name, GameObject parent) { return new[] { Img(name + "1", parent), Img(name + "2", parent) }; }
 
-    static GameObject At(string name, GameObject parent, float x, float y)
-    {
-        GameObject go = Make(name, parent);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
-
     void Build()
     {
         Add<scrollManager>(Make("Scroll", Canvas), s => s.scrolling = Add<ScrollRect>(s.gameObject));

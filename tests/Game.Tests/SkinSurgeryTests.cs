@@ -191,16 +191,10 @@ public class SkinSurgeryTests : SurgeryTest
     }
 
     /// <summary>Steps the clock until the condition holds (at most the given seconds) and says whether it came.</summary>
-    static bool Until(Func<bool> condition, float seconds = 15)
-    {
-        for (float t = 0; t < seconds && !condition(); t += 0.02f) Engine.Step();
-        return condition();
-    }
-
     /// <summary>Waits, as the player does, until the regulator has brought the tool and its pulse is over.</summary>
     static void WaitFor(Component tool)
     {
-        Assert.True(Until(() => tool.gameObject.activeInHierarchy && Singleton<toolRegulatorBrainPanel>.Instance.tweenScaleComplete), tool.name + " never came");
+        RunUntil(() => tool.gameObject.activeInHierarchy && Singleton<toolRegulatorBrainPanel>.Instance.tweenScaleComplete);
     }
 
     /// <summary>The player rubs the held cotton on and off the blood until the blood is clean, then lets go.</summary>
@@ -228,7 +222,7 @@ public class SkinSurgeryTests : SurgeryTest
         DragOnto(piodine, skin);
         if (mistakes)
         {
-            Assert.True(Until(() => marker.gameObject.activeInHierarchy));
+            RunUntil(() => marker.gameObject.activeInHierarchy);
             DragOnto(marker, marking);
             Assert.True(marking.GetComponent<BoxCollider2D>().enabled, "the marker was taken before its pulse ended");
         }
@@ -250,7 +244,7 @@ public class SkinSurgeryTests : SurgeryTest
         Wipe(cotton, blood);
         WaitFor(cotton2);
         Wipe(cotton2, outerBlood);
-        Assert.True(Until(() => !holder.GetComponent<TweenPosition>().enabled && graft.gameObject.activeInHierarchy));
+        RunUntil(() => !holder.GetComponent<TweenPosition>().enabled && graft.gameObject.activeInHierarchy);
         DragOnto(graft, innerSkin);
         WaitFor(needle);
         foreach (GameObject point in points)

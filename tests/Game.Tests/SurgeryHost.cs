@@ -62,6 +62,24 @@ public abstract class SurgeryTest : HostTest
         return go;
     }
 
+    /// <summary>An empty object at a world position.</summary>
+    protected static GameObject At(string name, GameObject parent, float x, float y)
+    {
+        GameObject go = Make(name, parent);
+        go.transform.position = new Vector3(x, y, 0);
+        return go;
+    }
+
+    /// <summary>Steps the clock until the game gets where the player waits for it; fails if it never does.</summary>
+    protected static void RunUntil(System.Func<bool> done, float limit = 30)
+    {
+        for (float t = 0; !done(); t += 0.02f)
+        {
+            Assert.True(t < limit, "the game waits for something the player cannot do");
+            Engine.Step();
+        }
+    }
+
     /// <summary>A hint marker: a hidden Image with a hintItem.</summary>
     protected static GameObject Hint(string name, GameObject parent = null)
     {
