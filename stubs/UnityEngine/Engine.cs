@@ -202,45 +202,27 @@ namespace UnityEngine
                 Output.WriteLine("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, methodName = name };
-            c.stack.Push(routine);
+            var c = new Coroutine { owner = owner, methodName = name, routine = routine };
             routines.Add(c);
             Advance(c);
             return c;
         }
 
+        // Runs the routine to its next yield: null waits a frame, WaitForSeconds waits scaled time.
         static void Advance(Coroutine c)
         {
-            while (!c.done)
-            {
-                IEnumerator top = c.stack.Peek();
-                bool moved;
-                try { moved = top.MoveNext(); }
-                catch (Exception e) { Report(e); c.done = true; return; }
-                if (!moved)
-                {
-                    c.stack.Pop();
-                    if (c.stack.Count == 0) c.done = true;
-                    continue;
-                }
-                object yielded = top.Current;
-                c.resumeFrame = Frame + 1;
-                c.resumeAt = 0;
-                if (yielded is IEnumerator nested) { c.stack.Push(nested); continue; }
-                if (yielded is WaitForSeconds wait) c.resumeAt = Time.now + wait.seconds;
-                else if (yielded is Coroutine other) c.waitingFor = other;
-                return;
-            }
+            try { c.done = !c.routine.MoveNext(); }
+            catch (Exception e) { Report(e); c.done = true; }
+            if (c.done) return;
+            c.resumeFrame = Frame + 1;
+            c.resumeAt = c.routine.Current is WaitForSeconds wait ? Time.now + wait.seconds : 0;
         }
 
         static void RunRoutines()
         {
             foreach (Coroutine c in routines.ToArray())
             {
-                if (c.done || Frame < c.resumeFrame || Time.now + 1e-6 < c.resumeAt) continue;
-                if (c.waitingFor != null && !c.waitingFor.done) continue;
-                c.waitingFor = null;
-                Advance(c);
+                if (!c.done && Frame >= c.resumeFrame && Time.now + 1e-6 >= c.resumeAt) Advance(c);
             }
             routines.RemoveAll(c => c.done);
         }

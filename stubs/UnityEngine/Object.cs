@@ -235,10 +235,9 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal double resumeAt;
         internal int resumeFrame;
-        internal Coroutine waitingFor;
         internal bool done;
     }
 
