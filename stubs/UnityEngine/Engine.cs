@@ -58,7 +58,8 @@ namespace UnityEngine
             Time.deltaTime = dt * Time.timeScale;
             Time.now += Time.deltaTime;
             Time.realNow += dt;
-            foreach (MonoBehaviour mb in Behaviours())
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour mb in behaviours)
                 if (!mb.started && mb.awoken && Live(mb) && mb.enabled)
                 {
                     mb.started = true;
@@ -66,10 +67,10 @@ namespace UnityEngine
                 }
             Physics();
             Mouse();
-            foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Live(mb) && mb.enabled) Send(mb, "Update");
+            foreach (MonoBehaviour mb in behaviours) if (mb.started && Live(mb) && mb.enabled) Send(mb, "Update");
             RunInvokes();
             RunRoutines();
-            foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Live(mb) && mb.enabled) Send(mb, "LateUpdate");
+            foreach (MonoBehaviour mb in behaviours) if (mb.started && Live(mb) && mb.enabled) Send(mb, "LateUpdate");
             Input.pressedThisFrame.Clear();
             while (pendingDestroy.Count > 0)
             {
@@ -101,7 +102,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             var list = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects)
                 if (!go.destroyed)
                     foreach (Component c in go.components) if (c is MonoBehaviour mb) list.Add(mb);
             return list;
