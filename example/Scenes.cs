@@ -24,7 +24,8 @@ public static class Scenes
         public GameObject[] Levels;
     }
 
-    static GameObject Make(string name, GameObject parent = null, bool active = true)
+    /// <summary>A new object, under a parent when one is given.</summary>
+    public static GameObject Make(string name, GameObject parent = null, bool active = true)
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent.transform);

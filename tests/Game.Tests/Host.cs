@@ -19,13 +19,7 @@ public abstract class HostTest : IDisposable
     public void Dispose() { Engine.Reset(); Engine.Output = Console.Out; }
 
     /// <summary>A new object, under a parent when one is given.</summary>
-    public static GameObject Make(string name, GameObject parent = null, bool active = true)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform);
-        go.SetActive(active);
-        return go;
-    }
+    public static GameObject Make(string name, GameObject parent = null, bool active = true) { return Scenes.Make(name, parent, active); }
 
     /// <summary>Adds a component and sets its fields, as the editor would.</summary>
     public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
