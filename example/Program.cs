@@ -29,7 +29,8 @@ public static class Program
         Console.WriteLine("== Main menu");
         Engine.Run(5);
         Console.WriteLine("Background music playing: " + Singleton<SoundControlPanel>.Instance._BgMusic.isPlaying
-            + "; title at " + menu.Title.transform.localPosition);
+            + "; title at " + menu.Title.transform.localPosition
+            + ", scale " + menu.Title.transform.localScale);
         menu.Play.RateClicked();
         menu.Play.MoreClicked();
         menu.Play.PrivacyClicked();

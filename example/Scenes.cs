@@ -88,7 +88,8 @@ public static class Scenes
         scene.Nurse = Make("Nurse", canvas);
         Tween<TweenPosition>(scene.Nurse, offRight, new Vector3(300, 0, 0));
         scene.Title = Make("Title", canvas);
-        Tween<TweenScale>(scene.Title, Vector3.zero, Vector3.one);
+        // bringInStuff switches the title's scale off after 0.35 s: it must have come to full size by then.
+        Tween<TweenScale>(scene.Title, Vector3.zero, Vector3.one).duration = 0.3f;
         Tween<TweenPosition>(scene.Title, Vector3.zero, new Vector3(0, 350, 0));
         scene.Buttons = new GameObject[3];
         for (int i = 0; i < 3; i++)

@@ -8,7 +8,7 @@ using Xunit;
 
 public class KneeSurgeryTests : SurgeryTest
 {
-    const int Level = 5;
+    const int Level = 0;
     readonly GameObject tray, root;
     readonly Component mask, stethoscope, tweezer, cotton, syringe;
     readonly GameObject face, chest, dish, blood, ampule, knee;

@@ -13,7 +13,7 @@ public abstract class SurgeryTest : HostTest
     /// <summary>The scene's shared objects; the level is the one the selection screen started.</summary>
     protected SurgeryTest(int level)
     {
-        Engine.SceneNames = new[] { "Splash", "MainMenu", "SelectionScreen", "Scene1", "Scene2", "Scene3", "Scene4", "Scene5", "Scene6" };
+        Engine.SceneNames = Scenes.BuildOrder;
         MyUtils.SetBool(MyConstants.SOUND, true);
         MyUtils.SetBool(MyConstants.MUSIC, true);
         MakeServices();
