@@ -164,8 +164,8 @@ public class TrimmerTool : MonoBehaviour
         }
 
         // Same as count >= collidersCount. With collidersCount at 0, the first trigger of any tag
-        // finishes trimming.
-        if(count > (collidersCount - 1))
+        // finishes trimming. canBegin goes false here, so later triggers do not finish it again.
+        if(count > (collidersCount - 1) && canBegin)
         {
             canMove = false;
             canBegin = false;

@@ -16,6 +16,7 @@ public class tweezerDrag : MonoBehaviour {
 	Image thisImage;
 	public bool canMove;
 	bool hasBegun;
+	bool beganGrabbed;
 	
 	void Start () {
 		skinGrabbed = false;
@@ -41,6 +42,7 @@ public class tweezerDrag : MonoBehaviour {
 			hasBegun = true;
 			GetComponent<BoxCollider2D>().enabled = true;
 
+			beganGrabbed = skinGrabbed;
 			if(skinGrabbed){
 				GetComponent<HintController>().EnableHint(GetComponent<HintController>().hints2);
 			}else{
@@ -65,7 +67,8 @@ public class tweezerDrag : MonoBehaviour {
 			// landed.
 			iTween.MoveTo(gameObject, iTween.Hash("position", stationaryPosition, "islocal", true, "time", 0.295f));
 			
-			if(skinGrabbed){
+			// Hides the set that beginDrag showed, even if the skin was grabbed since.
+			if(beganGrabbed){
 				GetComponent<HintController>().DisableHint(GetComponent<HintController>().hints2);
 			}else{
 				GetComponent<HintController>().DisableHint(GetComponent<HintController>().hints);

@@ -12,6 +12,7 @@ public class tweezerDragSkinSurgery : MonoBehaviour
 	public static bool skinGrabbed;
 	public bool canMove;
 	bool hasBegun;
+	bool beganGrabbed;
 	// Use this for initialization
 	void Start ()
 	{
@@ -41,10 +42,11 @@ public class tweezerDragSkinSurgery : MonoBehaviour
 			dragImage.raycastTarget = false;
 			hasBegun = true;
 			GetComponent<BoxCollider2D> ().enabled = true;
+			beganGrabbed = skinGrabbed;
 			if (skinGrabbed)
 			{
-				// hints2 is used while holding skin, hints otherwise. endDrag chooses its set by
-				// skinGrabbed at release time.
+				// hints2 is used while holding skin, hints otherwise. endDrag hides the set shown
+				// here, even if the skin was grabbed during the drag.
 				GetComponent<HintController> ().EnableHint (GetComponent<HintController>().hints2);
 			}
 			else
@@ -72,7 +74,7 @@ public class tweezerDragSkinSurgery : MonoBehaviour
 					"islocal", true,
 					"time", 0.295f)
 			);
-			if (skinGrabbed)
+			if (beganGrabbed)
 			{
 				GetComponent<HintController> ().DisableHint (GetComponent<HintController>().hints2);
 			}

@@ -108,7 +108,7 @@ public class BrainSurgeryTests : SurgeryTest
 
         GameObject hair = Make("HairMaskingParent", panel, active: false), bg = Make("MaskingBG", panel, active: false);
         Box("MaskImage", hair, 1200, 600, 300, "MaskImage");
-        maskColliders = new[] { 1120, 1200, 1280 }.Select(x => Box("MaskCollider" + x, hair, x, 600, 20, "MaskCollider")).ToArray();
+        maskColliders = new[] { 500, 600, 700 }.Select(y => Box("MaskCollider" + y, hair, 1200, y, 100, "MaskCollider")).ToArray();
         GameObject maskHair = Make("MaskHair", hair), circleParent = Make("Circles", hair);
         Add<SpriteRenderer>(maskHair);
         trimmer = Box("BottomTool", At("TrimmerDock", panel, 1200, 200), 1200, 200, active: false);
@@ -155,8 +155,8 @@ public class BrainSurgeryTests : SurgeryTest
 
     void BuildBones()
     {
-        GameObject[] hints = Hints("BoneHint", 5);
-        tweezer = Tool("Tweezer", panelTray, "tweezer", new[] { hints[0] }, new[] { hints[1] });
+        GameObject[] hints = Hints("BoneHint", 6);
+        tweezer = Tool("Tweezer", panelTray, "tweezer", new[] { hints[0], hints[5] }, new[] { hints[1] });
         Add<tweezerDrag>(tweezer, d => d.dragImage = Under(tweezer, "TweezerDrag"));
         redDish = Box("RedBoneDish", panel, 1600, 150);
         skinPlate = Box("SkinPlate", panel, 1400, 150);
@@ -296,7 +296,15 @@ public class BrainSurgeryTests : SurgeryTest
         SlidIn(bandageHolder);
         foreach (GameObject target in new[] { halfL, slotL, halfR, slotR }) { Engine.Run(0.5f); DragOnto(cut, target); }
         Next(trimIcon);
-        foreach (GameObject spot in maskColliders) { MouseDragOnto(trimmer, spot); Engine.Run(0.4f); }
+        // One stroke up the column of hair spots; the trimmer is then sent home back across them.
+        Input.mousePosition = trimmer.transform.position;
+        Engine.MouseButton = true;
+        for (float y = 200; y <= 700; y += 20) { Input.mousePosition = new Vector3(1200, y, 0); Engine.Step(); }
+        Engine.MouseButton = false;
+        hairTrimmingController trim = Singleton<hairTrimmingController>.Instance;
+        RunUntil(() => !trim.HairMaskingParent.activeSelf);
+        // The overlay faded in once, so it covers the screen when the trimming view goes.
+        Assert.Equal(1f, Im(trim.FadeImageFromRendererCanvas).canvasAlpha, 3);
         Next(marker);
         DragOnto(marker.GetComponent<markerDrag>(), markTarget);
         Next(scalpel);
@@ -310,6 +318,7 @@ public class BrainSurgeryTests : SurgeryTest
         DragOnto(plier.GetComponent<plierDrag>(), dish);
         Next(tweezer);
         DragOnto(tweezer.GetComponent<tweezerDrag>(), flap);
+        Assert.DoesNotContain(tweezer.GetComponent<HintController>().hints, h => Im(h).enabled);
         SlidIn(skinPlate);
         Engine.Run(0.4f);
         DragOnto(tweezer.GetComponent<tweezerDrag>(), skinPlate);

@@ -119,7 +119,7 @@ public class SkinSurgeryTests : SurgeryTest
 
         pickup = Target("InfectedSkin", 400, out GameObject pickHint);
         dish = Target("Dish", 500, out GameObject putHint);
-        tweezer = Tool<tweezerDragSkinSurgery>("Tweezer", "tweezer", 400, new[] { pickHint });
+        tweezer = Tool<tweezerDragSkinSurgery>("Tweezer", "tweezer", 400, new[] { pickHint, Hint("PickHint2", panel) });
         tweezer.GetComponent<HintController>().hints2 = new[] { putHint };
         Slide(dish);
         Add<tweezerCollisionSkinSurgery>(pickup, t => { t.tweezerHoldingSkin = Pic("Holding", pickup); t.skinPlate = dish; t.skinTweezerHint = pickHint; });
@@ -238,6 +238,7 @@ public class SkinSurgeryTests : SurgeryTest
             Engine.Run(0.5f);
         }
         DragOnto(tweezer, pickup);
+        Assert.DoesNotContain(tweezer.GetComponent<HintController>().hints, h => h.GetComponent<Image>().enabled);
         Engine.Run(0.5f);
         DragOnto(tweezer, dish);
         WaitFor(cotton);
