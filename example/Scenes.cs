@@ -116,6 +116,7 @@ public static class Scenes
         scene.Sign = Make("Sign", canvas);
         var sign = scene.Sign.AddComponent<TweenInStuff>();
         sign.destination = new Vector3(0, -350, 0);
+        sign.easeTYPE = iTween.EaseType.easeInElastic;
         Tween<TweenPosition>(scene.Sign, sign.destination, new Vector3(0, -330, 0));
         scene.Sign.transform.localPosition = offRight;
         return scene;

@@ -22,7 +22,7 @@ public class EyeBlink : Singleton<EyeBlink>
     public void eyeBlink()
     {
         
-        StartCoroutine(Blink());
+        StartCoroutine("Blink");
     }
 
     IEnumerator Blink()

@@ -20,7 +20,7 @@ public class Pause : MonoBehaviour
         Exit.stopExitPopUp = true;
         pausePopupParent.SetActive(true);
         
-        StartCoroutine(PausePopupEnableDelay());
+        StartCoroutine("PausePopupEnableDelay");
     }
 
     IEnumerator PausePopupEnableDelay()
@@ -33,6 +33,8 @@ public class Pause : MonoBehaviour
     public void ResumeClick()
     {
         Exit.stopExitPopUp = false;
+        // A resume within the 0.2s open animation must not be followed by the freeze.
+        StopCoroutine("PausePopupEnableDelay");
         // Restored before the scaled 0.5s close wait, which would never finish at timeScale 0.
         Time.timeScale = 1;
 

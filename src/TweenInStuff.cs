@@ -23,7 +23,7 @@ public class TweenInStuff : MonoBehaviour
 	IEnumerator moveInStuff()
 	{
 		yield return new WaitForSeconds (0.7f);
-		iTween.MoveTo(gameObject, iTween.Hash("position",destination, "islocal", true, "easetype", iTween.EaseType.easeInElastic));
+		iTween.MoveTo(gameObject, iTween.Hash("position",destination, "islocal", true, "easetype", easeTYPE));
 		yield return new WaitForSeconds (1f);
 		GetComponent<TweenPosition>().enabled = true;
 

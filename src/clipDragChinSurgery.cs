@@ -83,10 +83,10 @@ public class clipDragChinSurgery : MonoBehaviour {
 			}
 			if(leftClipAttached){
 				GetComponent<HintController>().DisableHint(GetComponent<HintController>().hints2);
-				dragClips[1].GetComponent<BoxCollider2D>().enabled = true;
+				dragClips[1].GetComponent<BoxCollider2D>().enabled = false;
 			}else{
 				GetComponent<HintController>().DisableHint(GetComponent<HintController>().hints);
-				dragClips[0].GetComponent<BoxCollider2D>().enabled = true;
+				dragClips[0].GetComponent<BoxCollider2D>().enabled = false;
 			}
 			
 			

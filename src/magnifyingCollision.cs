@@ -32,7 +32,7 @@ public class magnifyingCollision : MonoBehaviour {
 			other.GetComponent<BoxCollider2D> ().enabled = false;
 			GetComponent<BoxCollider2D> ().enabled = false;
 			GetComponent<HintController> ().DisableHint (GetComponent<HintController> ().hints);
-			magnifyingHintGAMEOBJECT.GetComponent<hintItem> ().isDone = false;
+			magnifyingHintGAMEOBJECT.GetComponent<hintItem> ().isDone = true;
 			GetComponent<magnifyingToolDrag> ().canMove = false;	
 			// Parenting pins the glass at magnifyingCollisionPosition relative to the finger.
 			transform.SetParent (other.transform);

@@ -61,10 +61,11 @@ public class piodineDragSkinSurgery : MonoBehaviour {
 	}
 
     System.Collections.IEnumerator reset () {
-		// The cap starts back at 0.1 s over 0.2 s. The cap and dragImage are hidden at 0.26 s.
+		// The cap starts back at 0.1 s over 0.2 s. The cap and dragImage are hidden at 0.301 s,
+		// once both have landed.
 		yield return new WaitForSeconds(0.1f);
 		iTween.MoveTo(capImage, iTween.Hash("position", capstationaryPosition, "islocal", true, "time", 0.2f));
-		yield return new WaitForSeconds(0.16f);
+		yield return new WaitForSeconds(0.201f);
 		capImage.GetComponent<Image>().enabled = false;
 		thisImage.enabled = true;
 		dragImage.GetComponent<Image>().enabled = false;

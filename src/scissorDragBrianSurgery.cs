@@ -115,7 +115,7 @@ public class scissorDragBrianSurgery : MonoBehaviour
 
 	IEnumerator reset()
 	{
-		yield return new WaitForSeconds (0.2f);
+		yield return new WaitForSeconds (0.3f);
 		// While a half is held, the drag image stays shown at rest, because its child carries the
 		// bandage sprite.
 		if (isHoldingBandage == false) 

@@ -50,7 +50,7 @@ public class toolLockController : Singleton<toolLockController>
 
 	public void unlocktissue ()
 	{
-		toolUnlock = "laser";
+		toolUnlock = "tissue";
 		if (currentObject) {
 			currentObject.SetActive (false);
 		}
@@ -60,7 +60,7 @@ public class toolLockController : Singleton<toolLockController>
 
 	public void unlockFingerdish ()
 	{
-		toolUnlock = "laser";
+		toolUnlock = "fingerdish";
 		if (currentObject) {
 			currentObject.SetActive (false);
 		}
