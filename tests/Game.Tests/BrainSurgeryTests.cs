@@ -1,6 +1,5 @@
-// The brain surgery (scenes/brain_finger.md part A) as its scene holds it: the pre-op on
-// ToolRegulator, then the operation in BrainSurgeryPanel on toolRegulatorBrainPanel, played as a
-// player drags and taps.
+// The brain surgery as its scene holds it: the pre-op on ToolRegulator, then the operation in
+// BrainSurgeryPanel on toolRegulatorBrainPanel, played as a player drags and taps.
 using System;
 using System.Linq;
 using UnityEngine;

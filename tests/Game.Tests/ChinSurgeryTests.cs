@@ -1,5 +1,5 @@
-// The chin surgery (scenes/chin_nose.md part 1): the pre-op on ToolRegulator, then the surgery
-// panel on toolRegulatorBrainPanel, each tool dragged onto its target, to the final popup.
+// The chin surgery: the pre-op on ToolRegulator, then the surgery panel on toolRegulatorBrainPanel,
+// each tool dragged onto its target, to the final popup.
 using System;
 using System.Collections.Generic;
 using System.Linq;

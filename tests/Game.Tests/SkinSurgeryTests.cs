@@ -1,6 +1,5 @@
-// The skin surgery (scenes/skin_knee.md part 2): the oxygen mask on ToolRegulator, whose second
-// tray entry is the surgery panel; its toolRegulatorBrainPanel brings the tools; the fifth
-// bandage strip ends the level.
+// The skin surgery: the oxygen mask on ToolRegulator, whose second tray entry is the surgery
+// panel; its toolRegulatorBrainPanel brings the tools; the fifth bandage strip ends the level.
 using System;
 using System.Linq;
 using System.Reflection;
