@@ -21,8 +21,7 @@ public class HintController : MonoBehaviour {
 	/// </summary>
 	public void EnableHint(GameObject[] hint)
 	{
-		int a=hint.Length - 1;
-		for (int i = 0; i <= a; i++) 
+		for (int i = 0; i < hint.Length; i++) 
 		 {
 			if (!hint [i].GetComponent<hintItem> ().isDone) {
 				Debug.Log ("Image Enabled  = " + i);
@@ -35,8 +34,7 @@ public class HintController : MonoBehaviour {
 	/// </summary>
 	public void DisableHint(GameObject[] hint)
 	{
-		int a=hint.Length - 1;
-		for (int i = 0; i <= a; i++) 
+		for (int i = 0; i < hint.Length; i++) 
 		{
 			if (!hint [i].GetComponent<hintItem> ().isDone) {
 				Debug.Log ("Image Disabled = " + i);

@@ -41,17 +41,17 @@ public class NostrilbloodController : Singleton<NostrilbloodController>
     IEnumerator blood()
     {
         iTween.ScaleTo(nostrilBlood, iTween.Hash(
-              "scale", (Vector3.one),
+              "scale", Vector3.one,
               "islocal", true,
               "time", 0.7f));
         yield return new WaitForSeconds(0.78f);
         iTween.MoveTo(nostrilBlood, iTween.Hash(
-              "position", (destination),
+              "position", destination,
               "islocal", true,
               "time", 1.9f));
         yield return new WaitForSeconds(2f);
         iTween.ScaleTo(nostrilBlood, iTween.Hash(
-              "scale", (Vector3.zero),
+              "scale", Vector3.zero,
               "islocal", true,
               "time", 0.4f));
         yield return new WaitForSeconds(0.5f);

@@ -15,13 +15,13 @@ public class inductController : Singleton<inductController> {
     public void Induct(GameObject tobeInducted)
     {
         tobeInducted.GetComponent<TweenPosition>().enabled = true;
-        (tobeInducted.GetComponent<TweenPosition>() as TweenPosition).PlayForward();
+        tobeInducted.GetComponent<TweenPosition>().PlayForward();
     }
 
     public void takeback(GameObject tobereturned)
     {
         tobereturned.GetComponent<TweenPosition>().enabled = true;
-        (tobereturned.GetComponent<TweenPosition>() as TweenPosition).PlayReverse();
+        tobereturned.GetComponent<TweenPosition>().PlayReverse();
         StartCoroutine(delayTweenPositionDisable(tobereturned));
     }
 

@@ -62,7 +62,7 @@ public class junkCollisionScriptKnee : MonoBehaviour {
 				other.tag = "tweezer";
 				
 				//instantiate the original
-				spikeInstance = Instantiate(spike) as GameObject;
+				spikeInstance = Instantiate(spike);
 				
 				//parent the instance
 				spikeInstance.transform.SetParent(this.transform);
@@ -98,7 +98,7 @@ public class junkCollisionScriptKnee : MonoBehaviour {
 				other.tag = "tweezer";
 				
 				//instantiate the original
-				nailInstance = Instantiate(nail) as GameObject;
+				nailInstance = Instantiate(nail);
 				
 				//parent the instance
 				nailInstance.transform.SetParent(this.transform);
@@ -132,7 +132,7 @@ public class junkCollisionScriptKnee : MonoBehaviour {
 				other.tag = "tweezer";
 				
 				//instantiate the original
-				plantInstance = Instantiate(plant) as GameObject;
+				plantInstance = Instantiate(plant);
 				
 				//parent the instance
 				plantInstance.transform.SetParent(this.transform);
