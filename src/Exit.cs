@@ -71,10 +71,10 @@ public class Exit : MonoBehaviour
             StartCoroutine(AnimStopE(0));
         }
      }
-    public IEnumerator AnimStopE(float time)
+    public IEnumerator AnimStopE(float timeScale)
     {
         yield return new WaitForSeconds(0);
-        Time.timeScale = time;
+        Time.timeScale = timeScale;
         Debug.Log("Stop Coroutine");
     }
     public void YesClick()
@@ -93,7 +93,7 @@ public class Exit : MonoBehaviour
         // stall at timeScale 0.
         if (stopExitPopUp)
         {
-            StartCoroutine(wait5sec());
+            StartCoroutine(ExitPopupCloseRealtimeDelay());
         }
         else
         {
@@ -107,7 +107,7 @@ public class Exit : MonoBehaviour
     {
         exitPopupParent.SetActive(false);
     }
-    IEnumerator wait5sec()
+    IEnumerator ExitPopupCloseRealtimeDelay()
     {
         float start = Time.realtimeSinceStartup;
         // realtimeSinceStartup ignores timeScale, so this still ends while paused.

@@ -32,12 +32,12 @@ public class toolRegulatorBrainPanel : Singleton<toolRegulatorBrainPanel> {
     {
 	
 	}
-	public void Induct(GameObject x)
+	public void Induct(GameObject tobeInducted)
 	{
-		if (x.GetComponent<TweenPosition>())
+		if (tobeInducted.GetComponent<TweenPosition>())
 		{
-			x.GetComponent<TweenPosition> ().enabled = true;
-			x.GetComponent<TweenPosition> ().PlayForward ();
+			tobeInducted.GetComponent<TweenPosition> ().enabled = true;
+			tobeInducted.GetComponent<TweenPosition> ().PlayForward ();
 		}
 
 	}
@@ -50,7 +50,7 @@ public class toolRegulatorBrainPanel : Singleton<toolRegulatorBrainPanel> {
 		}
 	}
 
-	public void activateTool(GameObject y)
+	public void activateTool(GameObject tool)
 	{
 		toolCount++;
 		if (currentObject)
@@ -60,22 +60,22 @@ public class toolRegulatorBrainPanel : Singleton<toolRegulatorBrainPanel> {
 		// Drag scripts refuse pickup while this is false. It turns true about 1.72 s later (1 +
 		// 0.02 + 0.6 + 0.1).
 		tweenScaleComplete = false;
-		StartCoroutine (enableTool(y));
+		StartCoroutine (enableTool(tool));
     }
-	public void activateToolWithoutDeactivating(GameObject y)
+	public void activateToolWithoutDeactivating(GameObject tool)
 	{
 		// Leaves the previous tool visible next to the new one.
 		toolCount++;
 		tweenScaleComplete = false;
-		StartCoroutine (enableTool(y));
+		StartCoroutine (enableTool(tool));
 	}
 
-    IEnumerator enableTool(GameObject z)
+    IEnumerator enableTool(GameObject tool)
     {
-		z.SetActive (true);
+		tool.SetActive (true);
 		Induct (panelTray);
 		yield return new WaitForSeconds (1.0f);
-		StartCoroutine(ScaleTools(z));
+		StartCoroutine(ScaleTools(tool));
        
     }
 
@@ -116,9 +116,9 @@ public class toolRegulatorBrainPanel : Singleton<toolRegulatorBrainPanel> {
 		activateToolWithoutDeactivating (arrayOfTools [toolCount]);
 	}
 
-	public void scaleToolsManual(GameObject x)
+	public void scaleToolsManual(GameObject tool)
 	{
-		StartCoroutine (ScaleTools(x));
+		StartCoroutine (ScaleTools(tool));
 	}
 
 }

@@ -29,44 +29,44 @@ public class toolRegulatorPanel : Singleton<toolRegulatorPanel> {
     {
 	
 	}
-	public void Induct(GameObject x)
+	public void Induct(GameObject tobeInducted)
 	{
-		if (x.GetComponent<TweenPosition>())
+		if (tobeInducted.GetComponent<TweenPosition>())
 		{
-			x.GetComponent<TweenPosition> ().enabled = true;
-			x.GetComponent<TweenPosition> ().PlayForward ();
+			tobeInducted.GetComponent<TweenPosition> ().enabled = true;
+			tobeInducted.GetComponent<TweenPosition> ().PlayForward ();
 		}
 
 	}
-	public void takeback(GameObject x)
+	public void takeback(GameObject tweenTarget)
 	{
-		if (x.GetComponent<TweenPosition>())
+		if (tweenTarget.GetComponent<TweenPosition>())
 		{
-			x.GetComponent<TweenPosition> ().enabled = true;
-			x.GetComponent<TweenPosition> ().PlayReverse ();
+			tweenTarget.GetComponent<TweenPosition> ().enabled = true;
+			tweenTarget.GetComponent<TweenPosition> ().PlayReverse ();
 		}
 	}
 
-	public void activateTool(GameObject y)
+	public void activateTool(GameObject tool)
 	{
 		if (currentObject)
 		{
 			currentObject.SetActive (false);
 		}
 		// The tool ignores clicks until its pulse ends, about 1.02 s later (0.4 + 0.02 + 0.6).
-		y.GetComponent<Image> ().raycastTarget = false;
-		StartCoroutine (enableTool(y));
+		tool.GetComponent<Image> ().raycastTarget = false;
+		StartCoroutine (enableTool(tool));
     }
 
-    IEnumerator enableTool(GameObject z)
+    IEnumerator enableTool(GameObject tool)
     {
-		z.SetActive (true);
+		tool.SetActive (true);
 
 		Induct (panelTray);
 
 
 		yield return new WaitForSeconds (0.4f);
-		StartCoroutine(ScaleTools(z));
+		StartCoroutine(ScaleTools(tool));
        
     }
 
